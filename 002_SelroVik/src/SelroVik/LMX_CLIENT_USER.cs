@@ -23,9 +23,9 @@ namespace SelroVik
             pf = new List<LMX_CLIENT_LEASE>();
             pg = new List<LMX_CLIENT_QUEUE>();
 
-            // The head of the native lease chain is a pointer stored at 1028; null means the user
-            // holds no leases.
-            _LMX_CLIENT_LEASE* pLease = *(_LMX_CLIENT_LEASE**)((sbyte*)pUser + 1028);
+            // The head of the native lease chain is a pointer stored at 1028 (aligned to 1032 with
+            // 8-byte pointers); null means the user holds no leases.
+            _LMX_CLIENT_LEASE* pLease = *(_LMX_CLIENT_LEASE**)((sbyte*)pUser + 1024 + sizeof(void*));
             if (null != pLease)
             {
                 do
@@ -37,16 +37,17 @@ namespace SelroVik
                 } while (null != pLease);
             }
 
-            // The head of the queue chain is stored at 1032, right after the lease head pointer.
-            _LMX_CLIENT_QUEUE* pQueue = *(_LMX_CLIENT_QUEUE**)((sbyte*)pUser + 1032);
+            // The head of the queue chain is stored right after the lease head pointer: at 1032,
+            // or 1040 with 8-byte pointers.
+            _LMX_CLIENT_QUEUE* pQueue = *(_LMX_CLIENT_QUEUE**)((sbyte*)pUser + 1024 + 2 * sizeof(void*));
             if (null != pQueue)
             {
                 do 
                 {
                     pg.Add(new LMX_CLIENT_QUEUE(pQueue));
 
-                    // Each queue entry keeps its next pointer at 332.
-                    pQueue = *(_LMX_CLIENT_QUEUE**)((sbyte*)pQueue + 332);
+                    // Each queue entry keeps its next pointer at 332, or 336 with 8-byte pointers.
+                    pQueue = *(_LMX_CLIENT_QUEUE**)((sbyte*)pQueue + 328 + sizeof(void*));
                 } while (null != pQueue);
             }
  

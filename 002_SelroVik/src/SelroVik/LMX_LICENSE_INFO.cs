@@ -46,17 +46,18 @@ namespace SelroVik
                 } while (null != pFeature);
             }
 
-            // The head pointer of the user chain follows at 2588.
-            _LMX_CLIENT_USER* puser = *(_LMX_CLIENT_USER**)((sbyte*)pLicenseInfo + 2588);
+            // The head pointer of the user chain follows the feature head: at 2588 with 4-byte
+            // pointers, 2592 with 8-byte ones.
+            _LMX_CLIENT_USER* puser = *(_LMX_CLIENT_USER**)((sbyte*)pLicenseInfo + 2584 + sizeof(void*));
             if (null != puser)
             {
                 do
                 {
                     pUserList.Add(new LMX_CLIENT_USER(puser));
 
-                    // Each user record keeps its next pointer at 1040; the walk stops at the first
-                    // null.
-                    puser = *(_LMX_CLIENT_USER**)((sbyte*)puser + 1040);
+                    // Each user record keeps its next pointer at 1040 (1056 with 8-byte pointers);
+                    // the walk stops at the first null.
+                    puser = *(_LMX_CLIENT_USER**)((sbyte*)puser + 1024 + 4 * sizeof(void*));
                 } while (null != puser);
             }          
         }

@@ -1,6 +1,19 @@
 namespace SelroVik
 {
     /// <summary>
+    /// Status of a native call; cast to and from the native status type, so the values must match
+    /// the native library's.
+    /// </summary>
+    public enum LMX_STATUS
+    {
+        LMX_SUCCESS = 0,
+        LMX_INVALID_PARAMETER = 1,
+        LMX_NOT_IMPLEMENTED = 2,
+        LMX_LICENSE_NOT_FOUND = 3,
+        LMX_FEATURE_NOT_CHECKED_OUT = 4,
+    }
+
+    /// <summary>
     /// These values are passed straight to the native library and must match its numbering.
     /// </summary>
     public enum LMX_HOSTID_TYPE
