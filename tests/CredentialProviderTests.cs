@@ -21,5 +21,8 @@ public class CredentialProviderTests
         LogonScreen.Advise();
         LogonScreen.Close();
         Assert.Equal(3, seen.Count);
+
+        // A second Dispose releases nothing twice.
+        provider.Dispose();
     }
 }

@@ -36,8 +36,13 @@ public class CredentialProvider : IDisposable
 
     private unsafe void ReleaseNative()
     {
+        // Both are reset once released, so a second Dispose releases nothing twice.
+        if (handle == null)
+            return;
         Module1.DisconnectFromProvider(handle);
+        handle = null;
         CallbackManager* p_Manager = manager;
+        manager = null;
         // Null when the constructor's allocation returned null.
         if (p_Manager != null)
         {

@@ -449,13 +449,17 @@ namespace SelroVik
                 return;
             m_LMX.Checkin(m_strFeatureName, m_nCount);
             m_LMX.Free();
+            m_LMX = null;
         }
 
         //Dispose implementation
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool disposing)
         {
-            CheckinAndFree();
+            // The finalizer leaves m_LMX alone: it may be finalized already, and its own
+            // finalizer frees it.
+            if (disposing)
+                CheckinAndFree();
         }
 
         /// <summary>
