@@ -11,24 +11,24 @@ public class CredentialProvider : IDisposable
 
     public unsafe CredentialProvider()
     {
-        handle = Module1.InitProvider();
-        // Raw 4-byte block; it becomes the manager only once eg returns.
-        CallbackManager* created = (CallbackManager*)Module1.@new(4);
+        handle = CredentialProviderNative.InitProvider();
+        // Raw 4-byte block; it becomes the manager only once ConstructCallbackManager returns.
+        CallbackManager* created = (CallbackManager*)CredentialProviderNative.@new(4);
         bool constructed = false;
         CallbackManager* result;
         try
         {
             // A null allocation leaves manager null.
-            result = created != null ? Module1.eg(created, this) : null;
+            result = created != null ? CredentialProviderNative.ConstructCallbackManager(created, this) : null;
             constructed = true;
         }
         finally
         {
-            // Reached only when eg threw: the raw block is freed so it does not leak, and the
-            // exception still propagates.
+            // Reached only when ConstructCallbackManager threw: the raw block is freed so it does
+            // not leak, and the exception still propagates.
             if (!constructed)
             {
-                Module1.delete(created);
+                CredentialProviderNative.delete(created);
             }
         }
         manager = result;
@@ -39,15 +39,15 @@ public class CredentialProvider : IDisposable
         // Both are reset once released, so a second Dispose releases nothing twice.
         if (handle == null)
             return;
-        Module1.DisconnectFromProvider(handle);
+        CredentialProviderNative.DisconnectFromProvider(handle);
         handle = null;
         CallbackManager* p_Manager = manager;
         manager = null;
         // Null when the constructor's allocation returned null.
         if (p_Manager != null)
         {
-            Module1.em((q*)p_Manager);
-            Module1.delete(p_Manager);
+            CredentialProviderNative.DestroyCallbackManager(p_Manager);
+            CredentialProviderNative.delete(p_Manager);
         }
     }
 
@@ -57,10 +57,10 @@ public class CredentialProvider : IDisposable
     {
         // Copying to a local keeps the null check and the call on the same delegate, even if a
         // handler is removed between them.
-        CredentialProviderEventHandler N_func = OnAdvise;
-        if (N_func != null)
+        CredentialProviderEventHandler handler = OnAdvise;
+        if (handler != null)
         {
-            N_func();
+            handler();
         }
     }
 
@@ -68,10 +68,10 @@ public class CredentialProvider : IDisposable
 
     protected void raise_OnUnAdvise()
     {
-        CredentialProviderEventHandler N_func = OnUnAdvise;
-        if (N_func != null)
+        CredentialProviderEventHandler handler = OnUnAdvise;
+        if (handler != null)
         {
-            N_func();
+            handler();
         }
     }
 
@@ -79,37 +79,37 @@ public class CredentialProvider : IDisposable
 
     protected void raise_OnClose()
     {
-        CredentialProviderEventHandler N_func = OnClose;
-        if (N_func != null)
+        CredentialProviderEventHandler handler = OnClose;
+        if (handler != null)
         {
-            N_func();
+            handler();
         }
     }
 
     public void RaiseAdvise()
     {
-        CredentialProviderEventHandler N_func = OnAdvise;
-        if (N_func != null)
+        CredentialProviderEventHandler handler = OnAdvise;
+        if (handler != null)
         {
-            N_func();
+            handler();
         }
     }
 
     public void RaiseUnAdvise()
     {
-        CredentialProviderEventHandler N_func = OnUnAdvise;
-        if (N_func != null)
+        CredentialProviderEventHandler handler = OnUnAdvise;
+        if (handler != null)
         {
-            N_func();
+            handler();
         }
     }
 
     public void RaiseClose()
     {
-        CredentialProviderEventHandler N_func = OnClose;
-        if (N_func != null)
+        CredentialProviderEventHandler handler = OnClose;
+        if (handler != null)
         {
-            N_func();
+            handler();
         }
     }
 

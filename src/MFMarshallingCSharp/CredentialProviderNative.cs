@@ -1,4 +1,3 @@
-global using q = MFMarshallingCSharp.CallbackManager;
 using System;
 using System.Runtime.InteropServices;
 
@@ -17,7 +16,7 @@ namespace MFMarshallingCSharp
     /// Native half of CredentialProvider: its connection to the logon screen and its callback
     /// manager.
     /// </summary>
-    internal static unsafe class Module1
+    internal static unsafe class CredentialProviderNative
     {
         public static void* InitProvider()
         {
@@ -41,14 +40,14 @@ namespace MFMarshallingCSharp
 
         // Makes the block the provider's callback manager: the logon screen's events on the
         // provider's connection raise its handlers.
-        public static CallbackManager* eg(CallbackManager* manager, CredentialProvider provider)
+        public static CallbackManager* ConstructCallbackManager(CallbackManager* manager, CredentialProvider provider)
         {
             manager->connection = (int)provider.handle;
             LogonScreen.Listen(manager->connection, new Action[] { provider.RaiseAdvise, provider.RaiseUnAdvise, provider.RaiseClose });
             return manager;
         }
 
-        public static void em(q* manager)
+        public static void DestroyCallbackManager(CallbackManager* manager)
         {
             LogonScreen.Listen(manager->connection, null);
         }
