@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using MFMarshallingCSharp;
 
 public class CredentialProvider : IDisposable
@@ -113,7 +112,7 @@ public class CredentialProvider : IDisposable
         }
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual void Dispose(bool disposing)
     {
         // Native state is released only by an explicit Dispose; a false argument frees nothing.
         if (disposing)

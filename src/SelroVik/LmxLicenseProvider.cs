@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Runtime.InteropServices;
 
 namespace SelroVik
 {
@@ -10,7 +9,7 @@ namespace SelroVik
         /// <summary>
         /// allowExceptions is ignored; a failed checkout returns null instead of throwing.
         /// </summary>
-        public override License GetLicense(LicenseContext context, Type type, object instance, [MarshalAs(UnmanagedType.U1)] bool allowExceptions)
+        public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
         {
             //LM-X Checkout via LmxLicense
             LmxLicense license = new LmxLicense(type, instance);
