@@ -20,8 +20,8 @@ namespace SelroVik
 
             // Both lists are always created, so a user with no leases or queue entries gets empty
             // lists rather than null.
-            pf = new List<LMX_CLIENT_LEASE>();
-            pg = new List<LMX_CLIENT_QUEUE>();
+            pLeaseList = new List<LMX_CLIENT_LEASE>();
+            pQueueList = new List<LMX_CLIENT_QUEUE>();
 
             // The head of the native lease chain is a pointer stored at 1028 (aligned to 1032 with
             // 8-byte pointers); null means the user holds no leases.
@@ -30,7 +30,7 @@ namespace SelroVik
             {
                 do
                 {
-                    pf.Add(new LMX_CLIENT_LEASE(pLease));
+                    pLeaseList.Add(new LMX_CLIENT_LEASE(pLease));
                     // Each lease keeps its next pointer at 1872; the walk ends on null, so a chain
                     // that loops back on itself never ends.
                     pLease = *(_LMX_CLIENT_LEASE**)((sbyte*)pLease + 1872);
@@ -44,7 +44,7 @@ namespace SelroVik
             {
                 do 
                 {
-                    pg.Add(new LMX_CLIENT_QUEUE(pQueue));
+                    pQueueList.Add(new LMX_CLIENT_QUEUE(pQueue));
 
                     // Each queue entry keeps its next pointer at 332, or 336 with 8-byte pointers.
                     pQueue = *(_LMX_CLIENT_QUEUE**)((sbyte*)pQueue + 328 + sizeof(void*));
@@ -60,8 +60,8 @@ namespace SelroVik
         {
         }
 
-        private List<LMX_CLIENT_LEASE> pf;
-        private List<LMX_CLIENT_QUEUE> pg;    
+        private List<LMX_CLIENT_LEASE> pLeaseList;
+        private List<LMX_CLIENT_QUEUE> pQueueList;    
        
 
         #region property or getter/setter
@@ -99,14 +99,14 @@ namespace SelroVik
 
         public List<LMX_CLIENT_LEASE> LeaseList
         {
-            get { return pf; }
-            set { pf = value; }
+            get { return pLeaseList; }
+            set { pLeaseList = value; }
         } 
 
         public List<LMX_CLIENT_QUEUE> QueueList
         {
-            get { return pg; }
-            set { pg = value; }
+            get { return pQueueList; }
+            set { pQueueList = value; }
         }
         
         #endregion
