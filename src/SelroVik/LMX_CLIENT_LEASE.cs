@@ -12,10 +12,10 @@ namespace SelroVik
         public unsafe LMX_CLIENT_LEASE(_LMX_CLIENT_LEASE* pLease)
         {
             strFeatureName = new string((sbyte*)pLease);            
-            strUniqueID = new string((sbyte*)((sbyte*)pLease + 65));            
+            strUniqueID = new string((sbyte*)pLease + 65);            
             nLeaseCount = *(int*)((sbyte*)pLease + 324);      
-            strCheckoutTime = new string((sbyte*)((sbyte*)pLease + 328));       
-            strBorrowExpireTime = new string((sbyte*)((sbyte*)pLease + 585));          
+            strCheckoutTime = new string((sbyte*)pLease + 328);       
+            strBorrowExpireTime = new string((sbyte*)pLease + 585);          
         }
 
         public LMX_CLIENT_LEASE()

@@ -13,7 +13,7 @@ namespace SelroVik
         {
             strFeatureName = new string((sbyte*)pQueue);            
             nQueueCount = *(int*)((sbyte*)pQueue + 68);          
-            strQueueTime = new string((sbyte*)((sbyte*)pQueue + 72));      
+            strQueueTime = new string((sbyte*)pQueue + 72);      
         }
 
         public LMX_CLIENT_QUEUE()

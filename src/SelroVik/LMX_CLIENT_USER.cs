@@ -14,9 +14,9 @@ namespace SelroVik
         public unsafe LMX_CLIENT_USER(_LMX_CLIENT_USER* pUser)
         {
             strIP = new string((sbyte*)pUser);
-            strUsername = new string((sbyte*)((sbyte*)pUser + 257));
-            strHostname = new string((sbyte*)((sbyte*)pUser + 514));
-            strLoginTime = new string((sbyte*)((sbyte*)pUser + 771));
+            strUsername = new string((sbyte*)pUser + 257);
+            strHostname = new string((sbyte*)pUser + 514);
+            strLoginTime = new string((sbyte*)pUser + 771);
 
             // Both lists are always created, so a user with no leases or queue entries gets empty
             // lists rather than null.

@@ -18,16 +18,16 @@ namespace SelroVik
                 // code page.
                 strFeatureName = new string((sbyte*)pFI);
                 // The vendor name sits after a 65-byte feature name field.
-                strVendorName = new string((sbyte*)((sbyte*)pFI + 65));
+                strVendorName = new string((sbyte*)pFI + 65);
                 // Date fields are 257 bytes apart: 130, 387, 644, 901, 1158, 1415, 1672.
-                strStartDate = new string((sbyte*)((sbyte*)pFI + 130));
-                strEndDate = new string((sbyte*)((sbyte*)pFI + 387));
+                strStartDate = new string((sbyte*)pFI + 130);
+                strEndDate = new string((sbyte*)pFI + 387);
 
-                strActualExpireTime = new string((sbyte*)((sbyte*)pFI + 644));
-                strMaintenanceStartDate = new string((sbyte*)((sbyte*)pFI + 901));
-                strMaintenanceEndDate = new string((sbyte*)((sbyte*)pFI + 1158));
-                strIssuedDate = new string((sbyte*)((sbyte*)pFI + 1415));
-                strPlatforms = new string((sbyte*)((sbyte*)pFI + 1672));
+                strActualExpireTime = new string((sbyte*)pFI + 644);
+                strMaintenanceStartDate = new string((sbyte*)pFI + 901);
+                strMaintenanceEndDate = new string((sbyte*)pFI + 1158);
+                strIssuedDate = new string((sbyte*)pFI + 1415);
+                strPlatforms = new string((sbyte*)pFI + 1672);
 
                 // The integer block begins at 59280 and holds eight ints at steps of four, up to
                 // 59308.
@@ -40,20 +40,16 @@ namespace SelroVik
                 eLicenseType = (LMX_LICENSE_TYPE)(*(int*)((sbyte*)pFI + 59304));
                 nKeyType = *(int*)((sbyte*)pFI + 59308);
       
-                strPath = new string((sbyte*)((sbyte*)pFI + 59312));
-                // The counts are stored both as properties and as locals passed to the host id
-                // conversion; both reads use the same offsets.
+                strPath = new string((sbyte*)pFI + 59312);
                 nClientLicenseHostids = *(int*)((sbyte*)pFI + 59576);
                 nServerLicenseHostids = *(int*)((sbyte*)pFI + 59580);
                 
-                int nClient = *(int*)((sbyte*)pFI + 59576);
                 // Client host id records begin at 59584; with the 784-byte stride the server block
                 // at 72128 leaves room for 16 entries, since 59584 + 16 * 784 = 72128.
-                ClientLicenseHostid = LMX_HELPER.ConvertHostids((_LMX_HOSTID*)((sbyte*)pFI + 59584),nClient);
+                ClientLicenseHostid = LMX_HELPER.ConvertHostids((_LMX_HOSTID*)((sbyte*)pFI + 59584),nClientLicenseHostids);
                 
-                int nServer = *(int*)((sbyte*)pFI + 59580);
                 // Server host id records likewise leave 16 * 784 = 12544 bytes before 84672.
-                ServerLicenseHostid = LMX_HELPER.ConvertHostids((_LMX_HOSTID*)((sbyte*)pFI + 72128), nServer);
+                ServerLicenseHostid = LMX_HELPER.ConvertHostids((_LMX_HOSTID*)((sbyte*)pFI + 72128), nServerLicenseHostids);
 
 
                 nHoldSeconds = *(int*)((sbyte*)pFI + 84672);
@@ -63,19 +59,19 @@ namespace SelroVik
                 
                 nActualBorrowHours = *(int*)((sbyte*)pFI + 84688);
 
-                strUniqueID = new string((sbyte*)((sbyte*)pFI + 84692));
+                strUniqueID = new string((sbyte*)pFI + 84692);
                 // The text fields are not read in address order; options at 34701 and serial at
                 // 42894 sit between the comment block starting at 1929 and the key at 51087.
-                strOptions = new string((sbyte*)((sbyte*)pFI + 34701));
-                strSN = new string((sbyte*)((sbyte*)pFI + 42894));        
+                strOptions = new string((sbyte*)pFI + 34701);
+                strSN = new string((sbyte*)pFI + 42894);        
 
                 // Comment, data, licensee and key comment fields are each 8193 bytes apart: 1929,
                 // 10122, 18315, 26508.
-                strComment = new string((sbyte*)((sbyte*)pFI + 1929));
-                strData = new string((sbyte*)((sbyte*)pFI + 10122));
-                strLicensee = new string((sbyte*)((sbyte*)pFI + 18315));
-                strKeyComment = new string((sbyte*)((sbyte*)pFI + 26508));
-                strKey = new string((sbyte*)((sbyte*)pFI + 51087));
+                strComment = new string((sbyte*)pFI + 1929);
+                strData = new string((sbyte*)pFI + 10122);
+                strLicensee = new string((sbyte*)pFI + 18315);
+                strKeyComment = new string((sbyte*)pFI + 26508);
+                strKey = new string((sbyte*)pFI + 51087);
 
                 nSystemClockCheck = *(int*)((sbyte*)pFI + 84952);
                 nHostidLicenseMatchRate = *(int*)((sbyte*)pFI + 84956);
@@ -89,12 +85,12 @@ namespace SelroVik
                 // A count of zero gives an empty array, and a negative count throws here.
                 int[] arrTimeZones = new int[nTimeZones];
                 
-                _LMX_FEATURE_INFO* pTz = (_LMX_FEATURE_INFO*)((sbyte*)pFI + 84972);
+                int* pTz = (int*)((sbyte*)pFI + 84972);
                 // Copies one int per time zone, advancing four bytes each step.
                 for (int i = 0; i < nTimeZones; ++i)
                 {
-                    arrTimeZones[i] = *(int*)pTz;
-                    pTz = (_LMX_FEATURE_INFO*)((sbyte*)pTz + 4);
+                    arrTimeZones[i] = *pTz;
+                    pTz++;
                 }
                 sTimeZones = arrTimeZones;
                 // nTimeZonesCount is read from the same field as the array length, so it equals

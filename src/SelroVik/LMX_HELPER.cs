@@ -19,13 +19,13 @@ namespace SelroVik
                 // The first four bytes of each record hold the host id type as an int.
                 arrHostid[i].eHostidType = (LMX_HOSTID_TYPE)(*(int*)pHi);
 
-                _LMX_HOSTID* pHidDesc=(_LMX_HOSTID*)((sbyte*) pHi + 4);
+                sbyte* pHidDesc=(sbyte*) pHi + 4;
                 // The description field starts at byte 4 and is read up to its first zero byte.
-                arrHostid[i].strDescription = new string((sbyte*)pHidDesc);
+                arrHostid[i].strDescription = new string(pHidDesc);
     
                 // The value field follows a 257-byte description, so it starts at 4 + 257 = 261.
-                _LMX_HOSTID* pHidValue=(_LMX_HOSTID*)((sbyte*) pHi + (257+4));
-                arrHostid[i].strValue = new string((sbyte*)pHidValue);
+                sbyte* pHidValue=(sbyte*) pHi + (257+4);
+                arrHostid[i].strValue = new string(pHidValue);
                 
                 // Each record is 784 bytes wide; this stride must match the native layout or every
                 // later entry is read from the wrong place.

@@ -18,10 +18,10 @@ namespace SelroVik
             strPath = new string((sbyte*)pLicenseInfo + 4);
            
             nPort = *(int*)((sbyte*)pLicenseInfo + 2060);
-            eLicenseType = (LMX_LICENSE_TYPE)(*(int*)((sbyte*)pLicenseInfo));
+            eLicenseType = (LMX_LICENSE_TYPE)(*(int*)pLicenseInfo);
               
-            strVendorName = new string((sbyte*)((sbyte*)pLicenseInfo + 2064));
-            strVersion = new string((sbyte*)((sbyte*)pLicenseInfo + 2321));
+            strVendorName = new string((sbyte*)pLicenseInfo + 2064);
+            strVersion = new string((sbyte*)pLicenseInfo + 2321);
             nServerUptimeSeconds = *(int*)((sbyte*)pLicenseInfo + 2580);
             // The status int at 2056 comes before the port at 2060, even though it is read later.
             LmxStat = (LMX_STATUS)(*(int*)((sbyte*)pLicenseInfo + 2056));
