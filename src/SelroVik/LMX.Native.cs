@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Native status type; its values are those of SelroVik.LMX_STATUS.
 /// </summary>
-public enum _LMX_SUCCESS
+public enum _LMX_STATUS
 {
 }
 
@@ -118,22 +118,22 @@ namespace SelroVik
         }
 
         [DllImport(LmxLibrary)]
-        private static extern unsafe _LMX_SUCCESS LMX_Init(void** pHandle);
+        private static extern unsafe _LMX_STATUS LMX_Init(void** pHandle);
 
         [DllImport(LmxLibrary)]
         private static extern unsafe void LMX_Free(void* pHandle);
 
         [DllImport(LmxLibrary)]
-        private static extern unsafe _LMX_SUCCESS LMX_Checkout(void* pHandle, string szFeatureName, int nMajorVer, int nMinorVer, int nCount);
+        private static extern unsafe _LMX_STATUS LMX_Checkout(void* pHandle, string szFeatureName, int nMajorVer, int nMinorVer, int nCount);
 
         [DllImport(LmxLibrary)]
-        private static extern unsafe _LMX_SUCCESS LMX_Checkin(void* pHandle, string szFeatureName, int nCount);
+        private static extern unsafe _LMX_STATUS LMX_Checkin(void* pHandle, string szFeatureName, int nCount);
 
         // One native function takes every value as one pointer-sized argument.
         [DllImport(LmxLibrary)]
-        private static extern unsafe _LMX_SUCCESS LMX_SetOption(void* pHandle, _LMX_SETTINGS eOption, nint value);
+        private static extern unsafe _LMX_STATUS LMX_SetOption(void* pHandle, _LMX_SETTINGS eOption, nint value);
 
-        private static unsafe _LMX_SUCCESS LMX_SetOption(void* pHandle, _LMX_SETTINGS eOption, LMX_HOSTID_TYPE eValue)
+        private static unsafe _LMX_STATUS LMX_SetOption(void* pHandle, _LMX_SETTINGS eOption, LMX_HOSTID_TYPE eValue)
         {
             return LMX_SetOption(pHandle, eOption, (nint)eValue);
         }
@@ -142,7 +142,7 @@ namespace SelroVik
         private static extern unsafe sbyte* LMX_GetErrorMessage(void* pHandle);
 
         [DllImport(LmxLibrary)]
-        private static extern unsafe sbyte* LMX_GetErrorMessageSimple(_LMX_SUCCESS LmxStat);
+        private static extern unsafe sbyte* LMX_GetErrorMessageSimple(_LMX_STATUS LmxStat);
 
         [DllImport(LmxLibrary)]
         private static extern int LMX_GetVersion();

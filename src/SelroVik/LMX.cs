@@ -116,7 +116,7 @@ namespace SelroVik
         {
             // The managed enum is cast to the native status type; the two must keep the same
             // numeric values.
-            return new string(LMX_GetErrorMessageSimple((_LMX_SUCCESS)LmxStat));
+            return new string(LMX_GetErrorMessageSimple((_LMX_STATUS)LmxStat));
         }
 
         //Get error message description based on m_LmxHandle
@@ -266,7 +266,7 @@ namespace SelroVik
                 m_HeartbeatConnectionLostUserCB(null, new string(szHost), nPort, nFailedHeartbeats);
         }
 
-        unsafe private void HeartbeatCheckoutFailureDelegateProc(void *pVendorData, sbyte *szFeatureName, int nUsedLicCount, _LMX_SUCCESS LmxStat)
+        unsafe private void HeartbeatCheckoutFailureDelegateProc(void *pVendorData, sbyte *szFeatureName, int nUsedLicCount, _LMX_STATUS LmxStat)
         {
             if (m_HeartbeatCheckoutFailureUserCB != null)
                 m_HeartbeatCheckoutFailureUserCB(null, new string(szFeatureName), nUsedLicCount, (LMX_STATUS)LmxStat);
@@ -358,7 +358,7 @@ namespace SelroVik
         //User callback function definition
         public unsafe delegate void HeartbeatConnectionLostCallBack(ValueType pVendorData, string strHost, int nPort, int nFailedHeartbeats);
 
-        unsafe public delegate void HeartbeatCheckoutFailureDelegate(void *pVendorData, sbyte *szFeatureName, int nUsedLicCount, _LMX_SUCCESS LmxStat);
+        unsafe public delegate void HeartbeatCheckoutFailureDelegate(void *pVendorData, sbyte *szFeatureName, int nUsedLicCount, _LMX_STATUS LmxStat);
         //User callback function definition
         public unsafe delegate void HeartbeatCheckoutFailureCallBack(ValueType pVendorData, string strFeatureName, int nUsedLicCount, LMX_STATUS LmxStat);
 
