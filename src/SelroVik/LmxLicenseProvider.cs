@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Runtime.InteropServices;
 
 namespace SelroVik
 {
@@ -9,7 +10,7 @@ namespace SelroVik
         /// <summary>
         /// allowExceptions is ignored; a failed checkout returns null instead of throwing.
         /// </summary>
-        public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
+        public override License GetLicense(LicenseContext context, Type type, object instance, [MarshalAs(UnmanagedType.U1)] bool allowExceptions)
         {
             //LM-X Checkout via LmxLicense
             LmxLicense license = new LmxLicense(type, instance);
